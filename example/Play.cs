@@ -11,12 +11,12 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class Play
 {
-    public static GameObject ground;
-    public static GameObject outerWalls;
-    public static Collider2D netTop;
-    public static Collider2D netBottom;
+    static GameObject ground;
+    static GameObject outerWalls;
+    static Collider2D netTop;
+    static Collider2D netBottom;
     public static Button redBall;
-    public static Button fireBall;
+    static Button fireBall;
 
     public static int Main(string[] args)
     {
