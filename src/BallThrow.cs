@@ -36,7 +36,7 @@ public class BallThrow : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         Destroy(gameObject);
-        balldragScript.springpoint.transform.rotation = Quaternion.Euler(balldragScript.springpoint.transform.rotation.x, balldragScript.springpoint.transform.rotation.y, 35);
+        balldragScript.springpoint.transform.rotation = Quaternion.Euler(balldragScript.springpoint.transform.eulerAngles.x, balldragScript.springpoint.transform.eulerAngles.y, 35);
         // Each basket decrements ShotsComplete, so it earns one extra shot; e.g. 3 baskets mean 23
         // throws before the count reaches 20.
         GameScore.ShotsComplete++;

@@ -195,6 +195,21 @@ namespace UnityEngine
         // No parents here, so local and world positions are the same.
         public Vector3 localPosition { get { return position; } set { position = value; } }
 
+        // The rotation read back in Unity's order (see Quaternion.Euler), each angle 0 to 360.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = rotation;
+                return new Vector3(
+                    Degrees(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+                    Degrees(Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+                    Degrees(Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
+            }
+        }
+
+        static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+
         // Turns forward (+z) toward the target, about the axis across the two.
         public void LookAt(Vector3 worldPosition)
         {

@@ -162,7 +162,9 @@ public class GameTests
         Assert.Equal("miss: points 0, shots left 19", Play.Shot("miss"));
         Assert.True(Time.time - start > 1);
         Assert.Contains("Sound: bounce", log.ToString());
-        Assert.Equal(Quaternion.Euler(0, 0, 35).z, ballDrag.springpoint.transform.rotation.z, 2);
+        // The launcher keeps its aim's tilt (53.13, 270) and turns back to 35 about z.
+        Vector3 launcher = ballDrag.springpoint.transform.eulerAngles;
+        Assert.Equal((53.1, 270.0, 35.0), (Math.Round(launcher.x, 1), Math.Round(launcher.y, 1), Math.Round(launcher.z, 1)));
         Assert.Equal("basketball(Clone)", ballDrag.BasketBall.name);
         Assert.NotEqual(netBefore.x, net.position.x);
         start = Time.time;
