@@ -430,7 +430,7 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => ints[key] = value;
 
-        public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int value) ? value : defaultValue;
+        public static int GetInt(string key) => ints.TryGetValue(key, out int value) ? value : 0;
     }
 
     public class HideInInspector : Attribute
