@@ -27,12 +27,12 @@ public class Ball_LineRender : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Rest end of the band, offset by weightZ like the ball end.
-        Vector3 Endpoint2 = new Vector3(springPoint.transform.position.x, springPoint.transform.position.y, springPoint.transform.position.z + weightZ);
+        Vector3 RestEnd = new Vector3(springPoint.transform.position.x, springPoint.transform.position.y, springPoint.transform.position.z + weightZ);
         
         if (balDrag.BasketBall)
         {
             EndPoint = balDrag.BasketBall.transform;
-            Vector3 Endpoint1 = new Vector3(EndPoint.position.x + weightX, EndPoint.position.y + weightY, EndPoint.position.z + weightZ);
+            Vector3 BallEnd = new Vector3(EndPoint.position.x + weightX, EndPoint.position.y + weightY, EndPoint.position.z + weightZ);
             Vector3 StartPoint = new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z + StartweightZ);
             // BallDrag sets StopRendering on release and clears it on the next touch, so the band
             // ignores a ball in flight.
@@ -40,13 +40,13 @@ public class Ball_LineRender : MonoBehaviour {
             {
                 lineRender.SetWidth(0.05f, 0.05f);
                 lineRender.SetPosition(0, StartPoint);
-                lineRender.SetPosition(1, Endpoint1);
+                lineRender.SetPosition(1, BallEnd);
             }
         }
         if(StopRendering == true)
         {
             lineRender.SetPosition(0, new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z + StartweightZ));
-            lineRender.SetPosition(1, Endpoint2);
+            lineRender.SetPosition(1, RestEnd);
 
         }
     }
