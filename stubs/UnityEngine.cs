@@ -512,9 +512,7 @@ namespace UnityEngine.SceneManagement
     }
 }
 
+// BuyingStoreArrows only names this namespace.
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : MonoBehaviour
-    {
-    }
 }
